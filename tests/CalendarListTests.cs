@@ -62,12 +62,7 @@ namespace CommonUtils.Tests
 				calendar.Press(calendar.Cell(1, 2));
 				calendar.Drag(calendar.Cell(2, 4));
 				calendar.Release(calendar.Cell(2, 4));
-				List<string> left = Block(3, 3, 2, 5);
-				left.InsertRange(0, Block(1, 2, 5, 5));
-				left.Sort();
-				List<string> selected = calendar.Selected();
-				selected.Sort();
-				Assert.Equal(left, selected);
+				Assert.Equal(new[] { "1,5", "2,5", "3,2", "3,3", "3,4", "3,5" }, calendar.Selected());
 			}
 		}
 
