@@ -40,8 +40,10 @@ namespace CommonUtils
 				_taggedText = value;
 				string t = value;
 				this.Text = value;
-				// Throws if the text has no LINK_END after the start tag is removed, because
-				// Remove is given -1. A null value also throws here.
+				// Text without tags is all one link, as on a new LinkLabel, and no earlier link is
+				// kept. A start tag with no end tag after it links the rest of the text. A null
+				// value throws here.
+				this.LinkArea = new LinkArea(0, value.Length);
 				if( value.Contains(LINK_START)) 
 				{
 					int startIdx = t.IndexOf(LINK_START);
@@ -49,8 +51,11 @@ namespace CommonUtils
 					// The end index is found after the start tag has been taken out, so endIdx -
 					// startIdx is the link length in the shown text. For "a<LINK>bc</LINK>" that
 					// gives start 1 and length 2.
-					int endIdx = t.IndexOf(LINK_END);
-					t = t.Remove(endIdx, LINK_END.Length);
+					int endIdx = t.IndexOf(LINK_END, startIdx);
+					if (endIdx < 0)
+						endIdx = t.Length;
+					else
+						t = t.Remove(endIdx, LINK_END.Length);
 					
 					this.LinkArea = new LinkArea(startIdx, endIdx - startIdx);
 				}
