@@ -38,14 +38,20 @@ namespace CommonUtils
     public class CheckItem{
       private string _Text;
       /// <summary>
-      /// Array length is fixed here. Changing ColumnsCount later does not resize existing items, so
-      /// drawing a column past this length throws IndexOutOfRangeException.
+      /// Array length is set here; raising ColumnsCount later grows it through Resize.
       /// </summary>
       public CheckItem(string text, int columns){
         _Text=text;
         _Checks=new System.Windows.Forms.CheckState[columns];
       }
       private System.Windows.Forms.CheckState[] _Checks;
+      /// <summary>
+      /// Grows the checks to the given column count and never shrinks them.
+      /// </summary>
+      internal void Resize(int columns){
+        if(_Checks.Length < columns)
+          System.Array.Resize(ref _Checks, columns);
+      }
       public override string ToString(){
         return Text;
       }
@@ -152,10 +158,12 @@ namespace CommonUtils
       }
     }
     private void DrawBackground(DrawItemEventArgs e){
-      e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Bounds);
+      using(SolidBrush brush=new SolidBrush(BackColor))
+        e.Graphics.FillRectangle(brush, e.Bounds);
     }
     private void DrawText(CheckItem item, DrawItemEventArgs e){
-      e.Graphics.DrawString(item.Text, e.Font, new SolidBrush(ForeColor), e.Bounds);
+      using(SolidBrush brush=new SolidBrush(ForeColor))
+        e.Graphics.DrawString(item.Text, e.Font, brush, e.Bounds);
     }
     private void DrawChecks(CheckItem item, DrawItemEventArgs e){
       for(int i=0; i < _ColumnsCout; i++){
@@ -226,6 +234,9 @@ namespace CommonUtils
       }
       set{ 
         _ColumnsCout=value;
+        for(int i=0; i < _Items.Count; i++)
+          if(_Items[i]!=null)
+            _Items[i].Resize(value);
       }
     }
 

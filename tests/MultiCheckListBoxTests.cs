@@ -23,6 +23,11 @@ namespace CommonUtils.Tests
 			}
 			public void Press(Point p, MouseButtons button) { OnMouseDown(new MouseEventArgs(button, 1, p.X, p.Y, 0)); }
 			public void Key(Keys key) { OnKeyDown(new KeyEventArgs(key)); }
+			public void Draw(int index)
+			{
+				using (Graphics g = CreateGraphics())
+					OnDrawItem(new DrawItemEventArgs(g, Font, GetItemRectangle(index), index, DrawItemState.None));
+			}
 		}
 
 		[Fact]
@@ -72,6 +77,23 @@ namespace CommonUtils.Tests
 				list.Press(list.Check(0, 0), MouseButtons.Right);
 				Assert.False(list.Items[0][0]);
 				Assert.Equal(2, list.Changes);
+			}
+		}
+
+		[Fact]
+		public void RaisingColumnsCountGivesAddedItemsTheNewColumn()
+		{
+			CheckList list = new CheckList();
+			using (Shown.On(list))
+			{
+				list.Width = 250;
+				list.Add("first");
+				list.Items[0][1] = true;
+				list.ColumnsCount = 3;
+				list.Draw(0);
+				list.Press(list.Check(0, 2), MouseButtons.Left);
+				Assert.True(list.Items[0][2]);
+				Assert.True(list.Items[0][1]);
 			}
 		}
 
