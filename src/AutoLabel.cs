@@ -89,6 +89,7 @@ namespace CommonUtils
 				// control.
 				sf.Trimming = StringTrimming.EllipsisCharacter;
 				e.Graphics.DrawString(Caption, Font, System.Drawing.SystemBrushes.WindowText, rec, sf);
+				sf.Dispose();
 			}
 			catch {}
 		}

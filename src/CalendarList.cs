@@ -369,6 +369,7 @@ namespace CommonUtils
 			{
 				Font font = new Font(Control.DefaultFont.FontFamily, fontSize);
 				SizeF size = g.MeasureString("AA", font);
+				font.Dispose();
 				if( size.Width > rec.Width || size.Height > rec.Height)
 					break;
 				fontSize ++;
@@ -378,8 +379,8 @@ namespace CommonUtils
 		}
 
 		/// <summary>
-		/// Starts from the first size at which "24h" no longer fits and adds 2, so the result is
-		/// always larger than the fitting size.
+		/// Returns the first whole font size at which "24h" no longer fits the hour caption slot,
+		/// with 2 as the lowest, so one size less is the largest that fits.
 		/// </summary>
 		private float FindHourSize(Graphics g, RectangleF rec)
 		{
@@ -388,11 +389,12 @@ namespace CommonUtils
 			{
 				Font font = new Font(Control.DefaultFont.FontFamily, fontSize);
 				SizeF size = g.MeasureString("24h", font);
+				font.Dispose();
 				if( size.Width > rec.Width || size.Height > rec.Height)
 					break;
 				fontSize ++;
 			}while(true);
-			return fontSize + 2;
+			return fontSize > 2 ? fontSize : 2;
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
@@ -453,16 +455,19 @@ namespace CommonUtils
 				LinearGradientBrush brush = new LinearGradientBrush(days[i].Rect, SystemColors.ControlDark, SystemColors.ControlLightLight, 25);
 				string str = DateTimeFormatInfo.CurrentInfo.GetShortestDayName(days[i].Day);
 				g.FillRectangle(brush, days[i].Rect);
+				brush.Dispose();
 				g.DrawRectangle(SystemPens.ControlDark, days[i].Rect);
 				if (selectedDay != null && selectedDay.DayIdx == i)
 				{
 					LinearGradientBrush brush1 = new LinearGradientBrush(selectedDay.Rect, 
 						SystemColors.InactiveCaption, SystemColors.ControlLightLight, 25);
 					g.FillRectangle(brush1, selectedDay.Rect);
+					brush1.Dispose();
 				}
 				SizeF size = g.MeasureString(str, font);
 				g.DrawString(str, font, SystemBrushes.WindowText, CenterRectangle(days[i].Rect, size).Location);
 			}
+			font.Dispose();
 		}
 
 		private void DrawHoursRow(Graphics g)
@@ -477,6 +482,7 @@ namespace CommonUtils
 			Rectangle rec = new Rectangle(daysColumnWidth, listRect.Top - hoursOffset, listRect.Width, hoursOffset);
 			Brush br = new LinearGradientBrush(rec, SystemColors.ControlDark, SystemColors.ControlLightLight, LinearGradientMode.Vertical);
 			g.FillRectangle(br, rec);
+			br.Dispose();
 			for (int i = 0; i <= columnsCount / 3; i ++)
 			{
 				Rectangle r = hoursTxtRect[i];
@@ -488,11 +494,13 @@ namespace CommonUtils
 				SizeF size = g.MeasureString(str, font);
 				g.DrawString(str, font, SystemBrushes.WindowText, CenterRectangle(r, size).Location);
 			}
+			font.Dispose();
 			if (selectedHour != null)
 			{
 				LinearGradientBrush brush = new LinearGradientBrush(selectedHour.Rect, 
 					SystemColors.Highlight, SystemColors.ControlLightLight, 90);
 				g.FillRectangle(brush, selectedHour.Rect);
+				brush.Dispose();
 			}
 		}
 
@@ -501,6 +509,7 @@ namespace CommonUtils
 			LinearGradientBrush brush = new LinearGradientBrush(rect, 
 				Color.CornflowerBlue, Color.White, 45);
 			g.FillRectangle(brush, rect);
+			brush.Dispose();
 		}
 
 		private void DrawSelCell(Graphics g, Rectangle rect)
@@ -510,7 +519,7 @@ namespace CommonUtils
 				Rectangle r = new Rectangle(rect.Left + 1, rect.Top + 1, rect.Width - 2, rect.Height - 2);
 				// The focus rectangle is drawn only while the control has focus; see Enter and
 				// Leave.
-				ControlPaint.DrawFocusRectangle(g, rect);
+				ControlPaint.DrawFocusRectangle(g, r);
 			}
 		}
 
