@@ -12,7 +12,7 @@ namespace CommonUtils
 	/// </summary>
 	public class CalendarList : System.Windows.Forms.UserControl
 	{
-		#region CellInfo struct
+		#region CellInfo class
 		/// <summary>
 		/// Holds the info for a single cell
 		/// </summary>
@@ -400,9 +400,7 @@ namespace CommonUtils
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint (e);
-			Brush bg = SystemBrushes.Window;
-			Brush sbg = SystemBrushes.Highlight;
-			e.Graphics.FillRectangle(bg, listRect);
+			e.Graphics.FillRectangle(SystemBrushes.Window, listRect);
 			for(int i = 0; i < columnsCount; i ++)
 				for (int j = 0; j < rowsCount; j ++)
 					if( cells[i, j].Selected )
@@ -478,7 +476,6 @@ namespace CommonUtils
 			// hoursTxtRect[0] holds a width and a half of a column, and the font is sized to fit
 			// it.
 			Font font = new Font(Control.DefaultFont.FontFamily, FindHourSize(g, hoursTxtRect[0]) - 1);
-			int l = daysColumnWidth;
 			Rectangle rec = new Rectangle(daysColumnWidth, listRect.Top - hoursOffset, listRect.Width, hoursOffset);
 			Brush br = new LinearGradientBrush(rec, SystemColors.ControlDark, SystemColors.ControlLightLight, LinearGradientMode.Vertical);
 			g.FillRectangle(br, rec);
