@@ -442,11 +442,10 @@ namespace CommonUtils
 
 		private void DrawDaysColumn(Graphics g)
 		{
-			DayInfo selectedDay = null;
-			// selectedObject is whatever the mouse is over, so the header under the pointer is
-			// highlighted as a hover cue.
-			if (selectedObject != null && selectedObject is DayInfo)
-				selectedDay = selectedObject as DayInfo;
+			DayInfo hoverDay = null;
+			// The header under the pointer is highlighted as a hover cue.
+			if (hoverObject != null && hoverObject is DayInfo)
+				hoverDay = hoverObject as DayInfo;
 			Font font = new Font(Control.DefaultFont.FontFamily, FindDaySize(g, new RectangleF(0, hoursLineHeight, daysColumnWidth, rowHeight)));
 			for(int i = 0; i < rowsCount; i++)
 			{
@@ -455,11 +454,11 @@ namespace CommonUtils
 				g.FillRectangle(brush, days[i].Rect);
 				brush.Dispose();
 				g.DrawRectangle(SystemPens.ControlDark, days[i].Rect);
-				if (selectedDay != null && selectedDay.DayIdx == i)
+				if (hoverDay != null && hoverDay.DayIdx == i)
 				{
-					LinearGradientBrush brush1 = new LinearGradientBrush(selectedDay.Rect, 
+					LinearGradientBrush brush1 = new LinearGradientBrush(hoverDay.Rect, 
 						SystemColors.InactiveCaption, SystemColors.ControlLightLight, 25);
-					g.FillRectangle(brush1, selectedDay.Rect);
+					g.FillRectangle(brush1, hoverDay.Rect);
 					brush1.Dispose();
 				}
 				SizeF size = g.MeasureString(str, font);
@@ -470,9 +469,9 @@ namespace CommonUtils
 
 		private void DrawHoursRow(Graphics g)
 		{
-			HourInfo selectedHour = null;
-			if (selectedObject != null && selectedObject is HourInfo)
-				selectedHour = selectedObject as HourInfo;
+			HourInfo hoverHour = null;
+			if (hoverObject != null && hoverObject is HourInfo)
+				hoverHour = hoverObject as HourInfo;
 			// hoursTxtRect[0] holds a width and a half of a column, and the font is sized to fit
 			// it.
 			Font font = new Font(Control.DefaultFont.FontFamily, FindHourSize(g, hoursTxtRect[0]) - 1);
@@ -492,11 +491,11 @@ namespace CommonUtils
 				g.DrawString(str, font, SystemBrushes.WindowText, CenterRectangle(r, size).Location);
 			}
 			font.Dispose();
-			if (selectedHour != null)
+			if (hoverHour != null)
 			{
-				LinearGradientBrush brush = new LinearGradientBrush(selectedHour.Rect, 
+				LinearGradientBrush brush = new LinearGradientBrush(hoverHour.Rect, 
 					SystemColors.Highlight, SystemColors.ControlLightLight, 90);
-				g.FillRectangle(brush, selectedHour.Rect);
+				g.FillRectangle(brush, hoverHour.Rect);
 				brush.Dispose();
 			}
 		}
@@ -566,7 +565,7 @@ namespace CommonUtils
 			{
 				keyboardSelectedObject = currHitTest as CellInfo;
 			}
-			selectedObject = currHitTest;
+			hoverObject = currHitTest;
 			if (currHitTest != null)
 			{
 				if (currHitTest is CellInfo)
@@ -591,7 +590,7 @@ namespace CommonUtils
 			else
 				Cursor = Cursors.Arrow;
 			// Leaving the cell area ends the drag, so moving back in will not resume it.
-			if (selectedObject == null || !(selectedObject is CellInfo))
+			if (hoverObject == null || !(hoverObject is CellInfo))
 			{
 				mouseDownItem = null;
 			}
@@ -779,6 +778,6 @@ namespace CommonUtils
 		}
 		#endregion
 		private bool focused = false;
-		private object selectedObject;
+		private object hoverObject;
 	}
 }
