@@ -127,7 +127,7 @@ namespace CommonUtils
     private int _HOverColumn;
     private int _SelectedColumn;
     private int _SelectedItem;
-    private int _ColumnsCout=2;
+    private int _ColumnsCount=2;
     private int _Size=16;
     private int _Spacing=35;
 
@@ -166,7 +166,7 @@ namespace CommonUtils
         e.Graphics.DrawString(item.Text, e.Font, brush, e.Bounds);
     }
     private void DrawChecks(CheckItem item, DrawItemEventArgs e){
-      for(int i=0; i < _ColumnsCout; i++){
+      for(int i=0; i < _ColumnsCount; i++){
         Rectangle r=this.GetItemCheckRectangle(e.Index, i);
         e.Graphics.DrawImage(imageListChecks.Images[GetCheckItemImageIndex(e.Index, i, item)], r);
         if((e.State & DrawItemState.Focus) == DrawItemState.Focus && i==_SelectedColumn){
@@ -182,7 +182,7 @@ namespace CommonUtils
     private Rectangle GetItemCheckRectangle(int index, int column){
       Rectangle rItem=this.GetItemRectangle(index);
       int dWidth=_Spacing+_Size;
-      int left=rItem.Width-(_ColumnsCout-column)*dWidth;
+      int left=rItem.Width-(_ColumnsCount-column)*dWidth;
       Rectangle rCheck=new Rectangle(left+_Spacing/3, rItem.Top, _Size, _Size);
       return rCheck;
     }
@@ -225,15 +225,15 @@ namespace CommonUtils
       }
     }
     public void Add(string itemText){
-      CheckItem item=new CheckItem(itemText, _ColumnsCout);
+      CheckItem item=new CheckItem(itemText, _ColumnsCount);
       this.Items.Add(item);
     }
     public int ColumnsCount{
       get{ 
-        return _ColumnsCout;
+        return _ColumnsCount;
       }
       set{ 
-        _ColumnsCout=value;
+        _ColumnsCount=value;
         for(int i=0; i < _Items.Count; i++)
           if(_Items[i]!=null)
             _Items[i].Resize(value);
@@ -253,7 +253,7 @@ namespace CommonUtils
         Rectangle r=GetItemCheckRectangle(index, _SelectedColumn);
         _SelectedItem=index;
         this.Invalidate(this.InflateRectangle(r));
-        for(int z=0; z < _ColumnsCout; z++){
+        for(int z=0; z < _ColumnsCount; z++){
           Rectangle rCheck=GetItemCheckRectangle(index, z);
           if(rCheck.Contains(p)){
             _SelectedColumn=z;
@@ -278,7 +278,7 @@ namespace CommonUtils
       Point p=new Point(e.X, e.Y);
       int index=this.IndexFromPoint(p);
       if(index >=0){
-        for(int z=0; z < _ColumnsCout; z++){
+        for(int z=0; z < _ColumnsCount; z++){
           Rectangle rCheck=this.GetItemCheckRectangle(index, z);
           if(rCheck.Contains(p)){
             if(_HOverIndex!=index || _HOverColumn!=z){
